@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections;
+
+public class HeliMainWingSpin : MonoBehaviour
+{
+        public GameObject backFan,topfan;
+        public float wingsSpeed = 1000;
+        public GameObject heliMuzzelFlash;
+        GameObject prefebgunBullet;
+        public GameObject gunBullet;
+        public static bool isFire = true;
+        
+    public static bool isWait;
+    public GameObject targetPoint;
+    public PlayerRotation SPlayerRotation;
+
+        public void Update()
+        {
+				if(SPlayerRotation.isPause)
+				transform.Find("Gun/HeliGunSound").gameObject.SetActive(false);	
+				
+				
+                backFan.transform.Rotate(wingsSpeed*Time.deltaTime, 0, 0);
+                topfan.transform.Rotate(0, 0, wingsSpeed*Time.deltaTime);
+
+ 		
+        if(HeliInstantiate.isRotateTowardsPlayer)
+{
+	StartCoroutine(blink());
+                if (PlayerPrefs.GetString("SoundOn") == "False")
+				transform.Find("Gun/HeliGunSound"). gameObject.SetActive(false);	
+				else
+				transform.Find("Gun/HeliGunSound"). gameObject.SetActive(true);	
+				
+       }
+       if (!HeliInstantiate.isRotateTowardsPlayer)
+{
+transform.Find("Gun/muzzleFlash"). gameObject.SetActive(false);
+transform.Find("Gun/HeliGunSound"). gameObject.SetActive(false);					
+}
+        }
+        
+        IEnumerator blink()
+      	{
+        transform.Find("Gun/muzzleFlash").gameObject.SetActive(true);
+		yield return new WaitForSeconds(1);
+        transform.Find("Gun/muzzleFlash").gameObject.SetActive(false);
+		}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class RotatetowardsTarget : MonoBehaviour {
+	
+	GameObject target;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {		
+	}
+	public static void rotateTowardPoint(GameObject target,GameObject objectPos)
+	{
+		var PlayerPos = target.transform.position - objectPos.transform.position;
+		var step = 2 * Time.deltaTime;
+		var newDir = Vector3.RotateTowards(objectPos.transform.forward, PlayerPos, step,0);
+		objectPos.transform.rotation = Quaternion.LookRotation(newDir);
+	}
+}
