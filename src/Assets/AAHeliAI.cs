@@ -13,6 +13,16 @@ public class aa : MonoBehaviour
         public int waitTime;
     public GameObject targetPoint;
 
+        void Start()
+        {
+                Invoke("Wait", waitTime);
+        }
+
+        void Wait()
+        {
+                isWait = true;
+        }
+
         public void Update()
         {
                 backFan.transform.Rotate(wingsSpeed*Time.deltaTime, 0, 0);
@@ -49,6 +59,7 @@ transform.Find("Gun/muzzleFlash"). gameObject.SetActive(false);
 
                 prefebgunBullet.SetActive(false);
                 prefebgunBullet.transform.position = heliMuzzelFlash.transform.position + new Vector3(0, 5, 0);
+                isFire = true;
 
         }
 }

@@ -1,0 +1,1 @@
+public enum RotationAxes { MouseXAndY, MouseX, MouseY }
