@@ -1,9 +1,8 @@
-// The host's part, as Unity plays it: builds the scenes' objects, runs frames, plays the player's touches and keys and the physics' hits,
-// and prints what a player would see.
+// The host's part: builds the scenes' objects, runs frames, plays the player's input and the physics' hits, prints what a player sees.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static class Example
 {
@@ -18,57 +17,44 @@ public static class Example
 		Menu();
 		Frames(30);
 		ShowMenu("menu opened");
-		foreach (var button in new[] { "musicOn", "texSoundOn", "texSoundOff", "texApp", "texShare" })
+		foreach (var button in new[] { "musicOn", "texSoundOn", "texSoundOff", "texApp", "texShare", "back key", "no", "missionBtn" })
 		{
-			GUI.Click("Button " + button);
+			if (button == "back key") Input.keysDown.Add(KeyCode.Escape);
+			else GUI.Click("Button " + button);
 			Frames(2);
-			ShowMenu("clicked " + button);
+			ShowMenu(button);
 		}
-		Input.keysDown.Add(KeyCode.Escape);
-		Frames(30);
-		ShowMenu("back key");
-		GUI.Click("Button no");
-		Frames(2);
-		ShowMenu("clicked No");
-		GUI.Click("Button missionBtn");
-		Frames(1);
-		ShowMenu("clicked the mission button");
 		if (Application.loadedLevel != 1) return;
 
 		Engine.Clear();
 		Level1();
 		var player = GameObject.Find("PlayerSpawn");
 		var tank = GameObject.Find("MiniTank");
-		var tankBullets = new HashSet<GameObject>();
 		for (int second = 1; second <= 30; second++)
 		{
 			if (second == 3) Input.touches.Add(new Touch { position = new Vector2(200, 240), deltaPosition = new Vector2(6, 2) });
 			if (second == 5 || second == 7) Input.keysDown.Add(KeyCode.Escape);
-			int shots = tankBullets.Count, flashes = 0;
+			int flashes = 0;
 			GameObject heli = null;
 			for (int frame = 0; frame < 30; frame++)
 			{
 				Frames(1);
 				heli = GameObject.Find("Apache(Clone)");
-				tankBullets.UnionWith(Engine.objects.Where(g => g.name == "TankBullet(Clone)"));
 				if (heli.transform.Find("Gun/muzzleFlash").gameObject.activeSelf) flashes++;
 				Input.touches.Clear();
 			}
-			Console.WriteLine($"{second,2}s: helicopter {(heli.transform.position - player.transform.position).magnitude:0} m away, attacking {HeliInstantiate.isRotateTowardsPlayer}"
-				+ $", muzzle flash on in {flashes} of 30 frames, gun sound {heli.transform.Find("Gun/HeliGunSound").gameObject.activeSelf}; health {player.GetComponent<PlayerProperties>().playerHealth:0.##}"
-				+ $"; tank facing {tank.transform.eulerAngles}, {tankBullets.Count - shots} shots, sound {tank.GetComponent<AudioSource>().isPlaying}"
-				+ $"; view {player.transform.eulerAngles}; paused {player.GetComponent<PlayerRotation>().isPause}");
-			if (second == 16) Console.WriteLine($"the spawn point moved to {GameObject.Find("HeliSpawn").transform.position}");
-			if (second == 20)
-			{
-				Engine.Collide(UnityEngine.Object.Instantiate(tank.GetComponent<MiniTankAI>().bullet.gameObject, player.transform.position, Quaternion.identity), player);
-				Console.WriteLine($"a tank bullet hits the player: health {player.GetComponent<PlayerProperties>().playerHealth:0.##}");
-				var shot = UnityEngine.Object.Instantiate(playerBullet, heli.transform.position, heli.transform.rotation);
-				Engine.Collide(shot, heli);
-				Console.WriteLine($"the player's bullet hits the helicopter: helicopter active {heli.activeSelf}, bullet active {shot.activeSelf}, explosion {GameObject.Find("Explosion(Clone)").transform.position}");
-				Frames(1);
-				Console.WriteLine($"a new {GameObject.Find("Apache(Clone)").name} at the spawn point {GameObject.Find("Apache(Clone)").transform.position}");
-			}
+			Console.WriteLine($"{second,2}s: helicopter {heli.transform.position.magnitude:0} m away, attacking {HeliInstantiate.isRotateTowardsPlayer}, flash in {flashes} of 30 frames"
+				+ $", gun sound {heli.transform.Find("Gun/HeliGunSound").gameObject.activeSelf}; health {player.GetComponent<PlayerProperties>().playerHealth:0.##}; tank facing {tank.transform.eulerAngles}"
+				+ $", {Engine.objects.Count(g => g.name == "TankBullet(Clone)")} bullets in flight, sound {tank.GetComponent<AudioSource>().isPlaying}; view {player.transform.eulerAngles}; paused {player.GetComponent<PlayerRotation>().isPause}");
+			if (second == 16) Console.WriteLine($"spawn point moved to {GameObject.Find("HeliSpawn").transform.position}");
+			if (second != 20) continue;
+			Engine.Collide(Object.Instantiate(tank.GetComponent<MiniTankAI>().bullet.gameObject, player.transform.position, Quaternion.identity), player);
+			Console.WriteLine($"a tank bullet hits the player: health {player.GetComponent<PlayerProperties>().playerHealth:0.##}");
+			var shot = Object.Instantiate(playerBullet, heli.transform.position, heli.transform.rotation);
+			Engine.Collide(shot, heli);
+			Console.WriteLine($"the player's bullet hits the helicopter: helicopter active {heli.activeSelf}, bullet active {shot.activeSelf}, explosion at {GameObject.Find("Explosion(Clone)").transform.position}");
+			Frames(1);
+			Console.WriteLine($"a new Apache(Clone) at the spawn point: {GameObject.Find("Apache(Clone)").transform.position}");
 		}
 	}
 
@@ -79,12 +65,11 @@ public static class Example
 
 	static void ShowMenu(string step)
 	{
-		var camera = GameObject.Find("Camera").transform;
+		var camera = GameObject.Find("Camera").transform.position;
 		var heli = GameObject.Find("HeliMenu").transform;
-		Console.WriteLine($"{step}: drawn [{string.Join(", ", GUI.drawn.Select(d => d.what))}]");
-		Console.WriteLine($"  MusicOn {PlayerPrefs.GetString("MusicOn")}, SoundOn {PlayerPrefs.GetString("SoundOn")}, MenuAudio active {GameObject.Find("MenuAudio") != null}"
-			+ $"; quit {Application.quit}, level {Application.loadedLevel}, activity indicator {Handheld.activityIndicatorStyle} {Handheld.activityIndicatorStarted}");
-		Console.WriteLine($"  camera at {camera.position}, {(camera.position - heli.position).magnitude:0.#} from the helicopter; fans {heli.Find("backFan").eulerAngles} {heli.Find("topFan").eulerAngles}");
+		Console.WriteLine($"{step}: drawn [{string.Join(", ", GUI.drawn.Select(d => d.what))}]\n  MusicOn {PlayerPrefs.GetString("MusicOn")}, SoundOn {PlayerPrefs.GetString("SoundOn")}"
+			+ $", MenuAudio active {GameObject.Find("MenuAudio") != null}; quit {Application.quit}; level {Application.loadedLevel}, activity indicator {Handheld.activityIndicatorStyle} {Handheld.activityIndicatorStarted}"
+			+ $"\n  camera {camera.magnitude:0.#} m from the helicopter at {camera}; fans {heli.Find("backFan").eulerAngles} {heli.Find("topFan").eulerAngles}");
 	}
 
 	// The menu scene: the menu with its music, the menu helicopter with its fans, the camera orbiting it.
@@ -121,7 +106,7 @@ public static class Example
 		apache.AddComponent<OrbController>();
 
 		var spawn = new GameObject("HeliSpawn");
-		spawn.transform.position = new Vector3(0, 60, 400);
+		spawn.transform.position = new Vector3(0, 60, 500);
 		spawn.AddComponent<HeliSpawnMoment>().HeliSpawn = new[] { -300f, 0, 300 }.Select(x => new GameObject("HeliSpawnPoint") { transform = { position = new Vector3(x, 60, 400) } }).ToArray();
 		var heliInstantiate = spawn.AddComponent<HeliInstantiate>();
 		heliInstantiate.heliPrefab = apache;
@@ -148,7 +133,7 @@ public static class Example
 		shot.prefebExplosion = new GameObject("Explosion") { prefab = true };
 	}
 
-	static GameObject Child(GameObject parent, string name)
+	public static GameObject Child(GameObject parent, string name)
 	{
 		var child = new GameObject(name);
 		child.transform.parent = parent.transform;

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 public class AdsManager
 {
-	static readonly AdsManager instance = new AdsManager();
-	public static readonly List<string> requests = new List<string>();
+	static readonly AdsManager instance = new();
+	public static readonly List<string> requests = new();
 
 	public static AdsManager GetInstance() => instance;
 	public void InitiateAds() => Ask("InitiateAds");

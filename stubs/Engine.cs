@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine), the host that can't be had here: objects, the frame, input, GUI and the services the
-// scripts call. Nothing is rendered and no physics is simulated; the host (example, tests) sets the input and calls Engine.Frame().
+// Stand-in for the Unity engine, the host that can't be had here: nothing is rendered, no physics is simulated; the host calls Engine.Frame().
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +13,7 @@ namespace UnityEngine
 		internal bool destroyed;
 		public static implicit operator bool(Object o) => o != null && !(o is Component c ? c.gameObject : o).destroyed;
 
-		// Clones the object with its children and components; public fields that point into the clone's hierarchy point to the clone's parts.
+		// Public fields that point into the clone's hierarchy point to the clone's parts.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			var map = new Dictionary<Object, Object>();
@@ -52,7 +51,7 @@ namespace UnityEngine
 		// A prefab is kept out of the scene: no frame calls, Find does not see it; its clones are in the scene.
 		public bool prefab;
 		internal bool active = true;
-		internal readonly List<Component> components = new List<Component>();
+		internal readonly List<Component> components = new();
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 		public bool activeSelf => active;
@@ -100,7 +99,7 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		Transform p;
-		internal readonly List<Transform> children = new List<Transform>();
+		internal readonly List<Transform> children = new();
 
 		public Transform parent
 		{
@@ -149,7 +148,7 @@ namespace UnityEngine
 
 	public static class Engine
 	{
-		public static readonly List<GameObject> objects = new List<GameObject>();
+		public static readonly List<GameObject> objects = new();
 		internal static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new();
 		internal static readonly List<(MonoBehaviour owner, IEnumerator routine, float time)> routines = new();
 		internal static readonly List<(GameObject obj, float time)> destroys = new();
@@ -165,11 +164,7 @@ namespace UnityEngine
 				b.Call("Start");
 			}
 			Each("Update");
-			foreach (var i in invokes.Where(i => i.time <= Time.time).ToList())
-			{
-				invokes.Remove(i);
-				i.owner.Call(i.method);
-			}
+			foreach (var i in Due(invokes, i => i.time)) i.owner.Call(i.method);
 			foreach (var r in routines.ToList())
 				if (!r.owner.gameObject.inScene || r.time <= Time.time)
 				{
@@ -178,11 +173,7 @@ namespace UnityEngine
 				}
 			Each("LateUpdate");
 			Each("OnGUI");
-			foreach (var d in destroys.Where(d => d.time <= Time.time).ToList())
-			{
-				destroys.Remove(d);
-				Kill(d.obj);
-			}
+			foreach (var d in Due(destroys, d => d.time)) Kill(d.obj);
 			Input.keysDown.Clear();
 			GUI.click = null;
 		}
@@ -206,6 +197,13 @@ namespace UnityEngine
 		internal static void Resume(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine.MoveNext()) routines.Add((owner, routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+		}
+
+		static List<T> Due<T>(List<T> list, Func<T, float> time)
+		{
+			var due = list.Where(x => time(x) <= Time.time).ToList();
+			list.RemoveAll(due.Contains);
+			return due;
 		}
 
 		static List<MonoBehaviour> Behaviours() => objects.Where(g => g.inScene).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
@@ -237,9 +235,9 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static readonly List<Touch> touches = new List<Touch>();
+		public static readonly HashSet<KeyCode> keysDown = new();
+		public static readonly Dictionary<string, float> axes = new();
+		public static readonly List<Touch> touches = new();
 		public static Vector3 acceleration;
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 		public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
@@ -256,14 +254,14 @@ namespace UnityEngine
 	public class Texture2D : Texture { }
 	public class GUISkin : Object { }
 	public class GUIStyleState { public Texture2D background; }
-	public class GUIStyle { public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(); }
+	public class GUIStyle { public GUIStyleState normal = new(), hover = new(), active = new(); }
 
 	public static class GUI
 	{
 		public static GUISkin skin;
 		// The host's click for the next frame, in GUI coordinates (origin top left), and what the last frame drew.
 		public static Vector2? click;
-		public static readonly List<(string what, Rect rect)> drawn = new List<(string, Rect)>();
+		public static readonly List<(string what, Rect rect)> drawn = new();
 		public static void Click(string what) => click = drawn.First(d => d.what == what).rect.center;
 		public static void DrawTexture(Rect position, Texture image) => drawn.Add(("DrawTexture " + image?.name, position));
 		public static void Label(Rect position, string text) => drawn.Add(("Label " + text, position));
@@ -284,7 +282,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, string> prefs = new Dictionary<string, string>();
+		static readonly Dictionary<string, string> prefs = new();
 		public static string GetString(string key) => prefs.GetValueOrDefault(key, "");
 		public static void SetString(string key, string value) => prefs[key] = value;
 		public static void Save() { }

@@ -32,7 +32,6 @@ namespace UnityEngine
 		public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
 		{
 			N.Vector3 from = N.Vector3.Normalize(current.n), to = N.Vector3.Normalize(target.n), axis = N.Vector3.Cross(from, to);
-			if (axis.LengthSquared() < 1e-12f) axis = N.Vector3.Cross(from, MathF.Abs(from.Y) < 0.9f ? N.Vector3.UnitY : N.Vector3.UnitX);
 			var dir = MathF.Acos(Math.Clamp(N.Vector3.Dot(from, to), -1, 1)) <= maxRadiansDelta ? to
 				: N.Vector3.Transform(from, N.Quaternion.CreateFromAxisAngle(N.Vector3.Normalize(axis), maxRadiansDelta));
 			float m = current.magnitude, t = target.magnitude;
