@@ -165,12 +165,8 @@ namespace UnityEngine
 			}
 			Each("Update");
 			foreach (var i in Due(invokes, i => i.time)) i.owner.Call(i.method);
-			foreach (var r in routines.ToList())
-				if (!r.owner.gameObject.inScene || r.time <= Time.time)
-				{
-					routines.Remove(r);
-					if (r.owner.gameObject.inScene) Resume(r.owner, r.routine);
-				}
+			routines.RemoveAll(r => !r.owner.gameObject.inScene);
+			foreach (var r in Due(routines, r => r.time)) Resume(r.owner, r.routine);
 			Each("LateUpdate");
 			Each("OnGUI");
 			foreach (var d in Due(destroys, d => d.time)) Kill(d.obj);
