@@ -43,7 +43,7 @@ public static class Example
 				if (heli.transform.Find("Gun/muzzleFlash").gameObject.activeSelf) flashes++;
 				Input.touches.Clear();
 			}
-			Console.WriteLine($"{second,2}s: helicopter {heli.transform.position.magnitude:0} m away, attacking {HeliInstantiate.isRotateTowardsPlayer}, flash in {flashes} of 30 frames"
+			Console.WriteLine($"{second,2}s: helicopter {heli.transform.position.magnitude:0} m away, followed at {GameObject.Find("HeliFollower").transform.position}, attacking {HeliInstantiate.isRotateTowardsPlayer}, flash in {flashes} of 30 frames"
 				+ $", gun sound {heli.transform.Find("Gun/HeliGunSound").gameObject.activeSelf}; health {player.GetComponent<PlayerProperties>().playerHealth:0.##}; tank facing {tank.transform.eulerAngles}"
 				+ $", {Engine.objects.Count(g => g.name == "TankBullet(Clone)")} bullets in flight, sound {tank.GetComponent<AudioSource>().isPlaying}; view {player.transform.eulerAngles}; paused {player.GetComponent<PlayerRotation>().isPause}");
 			if (second == 16) Console.WriteLine($"spawn point moved to {GameObject.Find("HeliSpawn").transform.position}");
