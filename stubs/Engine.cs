@@ -70,7 +70,11 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
+			// Unity gives a component's constructor no screen size.
+			var (w, h) = (Screen.width, Screen.height);
+			(Screen.width, Screen.height) = (0, 0);
 			var c = new T();
+			(Screen.width, Screen.height) = (w, h);
 			Add(c);
 			return c;
 		}
@@ -82,7 +86,7 @@ namespace UnityEngine
 			// As Unity's serializer does, null public GUIStyle fields are created.
 			foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 				if (f.FieldType == typeof(GUIStyle) && f.GetValue(c) == null) f.SetValue(c, new GUIStyle());
-			if (inScene) (c as MonoBehaviour)?.Call("OnEnable");
+			if (inScene) foreach (var m in new[] { "Awake", "OnEnable" }) (c as MonoBehaviour)?.Call(m);
 		}
 	}
 

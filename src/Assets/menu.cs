@@ -21,7 +21,7 @@ public class menu : MonoBehaviour {
 	public GameObject MenuAudio;
 	
 	
-	public menu()
+	public virtual void Awake ()
 			{
 					SW = Screen.width ;
 					SH = Screen.height;	

@@ -22,7 +22,7 @@ public class MouseLock : MonoBehaviour
 		public PlayerRotation SPlayerRotation;
 		
 		Rect rectRotate;
-		public MouseLock()
+		public virtual void Awake ()
 				{
 						rectRotate = new Rect(0,0,Screen.width-Screen.width*0.15f,Screen.height);		
 				}
