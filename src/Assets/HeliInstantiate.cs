@@ -12,7 +12,7 @@ public class HeliInstantiate : MonoBehaviour {
 	void Update ()
 		{
 			if(!heli || !heli.activeSelf)
-			heli = (GameObject)Instantiate(heliPrefab, transform.position, transform.rotation);
+			heli = Instantiate(heliPrefab, transform.position, transform.rotation);
 
 			RotatetowardsTarget.rotateTowardPoint(player, heli);
 			isRotateTowardsPlayer = (player.transform.position - heli.transform.position).magnitude <= attackDistance;

@@ -55,7 +55,7 @@ public void BulletFire()
 											isMachineFire = true;
 											Transform clone;
 											
-											clone = Instantiate (this.bullet, bulletPosition.position, bulletPosition.rotation) as Transform;
+											clone = Instantiate (this.bullet, bulletPosition.position, bulletPosition.rotation);
 											
 											clone.GetComponent<Rigidbody>().velocity = transform.TransformDirection(new Vector3(0, bulletSpeed, 0));
 											Physics.IgnoreCollision(clone.GetComponent<Collider>(), GetComponent<Collider>(),true);

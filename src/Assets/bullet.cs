@@ -18,7 +18,7 @@ public class bullet : MonoBehaviour {
 							collision.gameObject.SetActive(false);
 							bq.gameObject.SetActive(false);
 							
-							GameObject explo =(GameObject)Instantiate(prefebExplosion, transform.position,transform.rotation);
+							GameObject explo =Instantiate(prefebExplosion, transform.position,transform.rotation);
 							Destroy(explo,3);
 											
 					}
@@ -27,7 +27,7 @@ public class bullet : MonoBehaviour {
 							collision.gameObject.SetActive(false);
 							bq.gameObject.SetActive(false);
 													
-							GameObject explo =(GameObject)Instantiate(prefebExplosion, transform.position,transform.rotation);
+							GameObject explo =Instantiate(prefebExplosion, transform.position,transform.rotation);
 							Destroy(explo,3);
 					}
 		}

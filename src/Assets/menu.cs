@@ -151,9 +151,9 @@ public virtual void OnEnable ()
 					missionBtn.hover.background = (Texture2D)Resources.Load("missionBtn1");
 					missionBtn.active.background = (Texture2D)Resources.Load("missionBtn1");
 					
-					musicOnText.normal.background = (Texture2D)(Texture)Resources.Load("musicOn",typeof(Texture));
+					musicOnText.normal.background = (Texture2D)Resources.Load("musicOn",typeof(Texture));
 						
-					musicOffText.normal.background = (Texture2D)(Texture)Resources.Load("musicOff",typeof(Texture));
+					musicOffText.normal.background = (Texture2D)Resources.Load("musicOff",typeof(Texture));
 		
  				    texShare.normal.background =(Texture2D) Resources.Load("texShare");
 					texShare.hover.background = (Texture2D)Resources.Load("texShare1");
@@ -163,9 +163,9 @@ public virtual void OnEnable ()
 					texApp.hover.background = (Texture2D)Resources.Load("texApp1");
 					texApp.active.background = (Texture2D)Resources.Load("texApp1");
 					
-					texSoundOn.normal.background = (Texture2D)(Texture)Resources.Load("texSoundOn",typeof(Texture));
+					texSoundOn.normal.background = (Texture2D)Resources.Load("texSoundOn",typeof(Texture));
 						
-					texSoundOff.normal.background = (Texture2D)(Texture)Resources.Load("texSoundOff",typeof(Texture));
+					texSoundOff.normal.background = (Texture2D)Resources.Load("texSoundOff",typeof(Texture));
 		
 					 texTitle =Resources.Load("texTitle",typeof(Texture))as Texture;
 					 texBG	=Resources.Load("texBG",typeof(Texture))as Texture;
