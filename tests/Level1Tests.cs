@@ -106,12 +106,12 @@ public class Level1Tests : Scene
 	}
 
 	// An AA helicopter, not in the example's scene, attacking without the level's helicopter.
-	static aa AAHelicopter()
+	static AAHeliAI AAHelicopter()
 	{
 		GameObject.Find("HeliSpawn").SetActive(false);
 		HeliInstantiate.isRotateTowardsPlayer = true;
 		var heli = new GameObject("AA");
-		var gunner = heli.AddComponent<aa>();
+		var gunner = heli.AddComponent<AAHeliAI>();
 		gunner.backFan = Example.Child(heli, "backFan");
 		gunner.topfan = Example.Child(heli, "topFan");
 		gunner.heliMuzzelFlash = Example.Child(Example.Child(heli, "Gun"), "muzzleFlash");

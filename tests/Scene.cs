@@ -24,8 +24,8 @@ public abstract class Scene
 		menu.isQuit = false;
 		HeliInstantiate.isRotateTowardsPlayer = false;
 		OrbController.isFire = false;
-		aa.isWait = false;
-		aa.isFire = true;
+		AAHeliAI.isWait = false;
+		AAHeliAI.isFire = true;
 	}
 
 	protected static void Run(float seconds) => Example.Frames((int)Math.Round(seconds / Time.deltaTime));

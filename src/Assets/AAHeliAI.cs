@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class aa : MonoBehaviour
+public class AAHeliAI : MonoBehaviour
 {
         public GameObject backFan,topfan;
         public float wingsSpeed = 1000;
