@@ -13,9 +13,9 @@ public class RotatetowardsTarget : MonoBehaviour {
 	}
 	public static void rotateTowardPoint(GameObject target,GameObject objectPos)
 	{
-		var PlayerPos = target.transform.position - objectPos.transform.position;
+		var targetDir = target.transform.position - objectPos.transform.position;
 		var step = 2 * Time.deltaTime;
-		var newDir = Vector3.RotateTowards(objectPos.transform.forward, PlayerPos, step,0);
+		var newDir = Vector3.RotateTowards(objectPos.transform.forward, targetDir, step,0);
 		objectPos.transform.rotation = Quaternion.LookRotation(newDir);
 	}
 }
